@@ -271,7 +271,7 @@ namespace DrivingModes
             }
             return floatToEdit;
         }
-        private float EditSelectedItem(UIMenuItem highlighted, float floatToEdit, bool isSusp, bool isInteger)
+        private float EditSelectedItem(UIMenuItem highlighted, float floatToEdit, bool isSusp = false, bool isInteger = false)
         {
             if (highlighted.Selected)
             {

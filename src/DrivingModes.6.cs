@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using GTA;
 using GTA.Math;
 using GTA.Native;
-using My;
 using NativeUI;
 
 namespace DrivingModes {
