@@ -55,40 +55,20 @@ namespace DrivingModes
         {
             LeftRight = Game.GetControlNormal(2, GTA.Control.LookLeftRight);//Mouse X and Right Stick X axis
 
-            if (LeftRight > 0.0f)
+            // Input either way moves the sum until it passes its bound on that side.
+            if ((LeftRight > 0.0f && LeftRightSum > -90.0f) || (LeftRight < 0.0f && LeftRightSum < 90.0f))
             {
-                if (LeftRightSum > -90.0f)
+                if (isKeyboardInput())
                 {
-                    if (isKeyboardInput())
-                    {
-                        LeftRightSum -= LeftRight * 7.0f;
-                    }
-                    else if (isAiming())
-                    {
-                        LeftRightSum -= LeftRight * 1.0f;
-                    }
-                    else
-                    {
-                        LeftRightSum -= LeftRight * 3.0f;
-                    }
+                    LeftRightSum -= LeftRight * 7.0f;
                 }
-            }
-            else if (LeftRight < 0.0f)
-            {
-                if (LeftRightSum < 90.0f)
+                else if (isAiming())
                 {
-                    if (isKeyboardInput())
-                    {
-                        LeftRightSum -= LeftRight * 7.0f;
-                    }
-                    else if (isAiming())
-                    {
-                        LeftRightSum -= LeftRight * 1.0f;
-                    }
-                    else
-                    {
-                        LeftRightSum -= LeftRight * 3.0f;
-                    }
+                    LeftRightSum -= LeftRight * 1.0f;
+                }
+                else
+                {
+                    LeftRightSum -= LeftRight * 3.0f;
                 }
             }
 

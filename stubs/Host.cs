@@ -144,35 +144,30 @@ inputs: keys (F10, D0, D9, Up, Down, Left, Right, Return, Back, Escape, ShiftKey
             throw new ArgumentException("no key or control is named " + name);
         }).ToArray();
 
-        private static void Hold(object[] inputs)
+        private static void Hold(object[] inputs, bool held = true)
         {
             foreach (object input in inputs)
             {
-                if (input is Keys && Game.HeldKeys.Add((Keys)input))
+                if (input is Keys)
                 {
-                    ForEachScript(s => s.RaiseKey(true, (Keys)input));
+                    Keys key = (Keys)input;
+                    if (held ? Game.HeldKeys.Add(key) : Game.HeldKeys.Remove(key))
+                    {
+                        ForEachScript(s => s.RaiseKey(held, key));
+                    }
                 }
-                else if (input is GTA.Control)
+                else if (held)
                 {
                     Game.HeldControls.Add((GTA.Control)input);
                 }
-            }
-        }
-
-        private static void Release(object[] inputs)
-        {
-            foreach (object input in inputs)
-            {
-                if (input is Keys && Game.HeldKeys.Remove((Keys)input))
-                {
-                    ForEachScript(s => s.RaiseKey(false, (Keys)input));
-                }
-                else if (input is GTA.Control)
+                else
                 {
                     Game.HeldControls.Remove((GTA.Control)input);
                 }
             }
         }
+
+        private static void Release(object[] inputs) => Hold(inputs, false);
 
         private static void Run(int frames)
         {
