@@ -32,7 +32,7 @@ namespace DrivingModes
             
             CurrentSpeed = veh.Speed;
                         
-            // Only keyboard input needs the debounce. The gamepad path uses IsControlJustPressed,
+            // Only keyboard input needs the debounce. The gamepad path uses IsDisabledControlJustPressed,
             // which already fires once per press, while IsKeyPressed stays true for every frame
             // the key is held.
             if(isKeyboardInput())
@@ -66,7 +66,7 @@ namespace DrivingModes
                     // The switch button is disabled for this frame so its normal in-game action
                     // does not also fire while it is used as a mode-switch combo.
                     Game.DisableControlThisFrame(2, gamepadSwitchButton);
-                    if (Game.IsControlJustPressed(2, gamepadSwitchButton))
+                    if (Game.IsDisabledControlJustPressed(2, gamepadSwitchButton))
                     {
                         return true;
                     }
@@ -96,7 +96,7 @@ namespace DrivingModes
                     // Suppresses the camera button's own in-game action while it is used with the
                     // modifier.
                     Game.DisableControlThisFrame(2, gamepadCamSwitchButton);
-                    if (Game.IsControlJustPressed(2, gamepadCamSwitchButton))
+                    if (Game.IsDisabledControlJustPressed(2, gamepadCamSwitchButton))
                     {
                         return true;
                     }

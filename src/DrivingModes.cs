@@ -483,8 +483,8 @@ namespace DrivingModes
                     {
                         if (isVehicleSpecial(veh))
                         {
-                            // The loop walks backwards so that RemoveAt does not shift entries
-                            // that have not been checked yet.
+                            // The loop walks backwards and stops at the first match, which
+                            // removes every entry of the vehicle at once.
                             for (int i = SpecialVehicles.Count - 1; i > -1; i--)
                             {
                                 // The comparison here is exact and case-sensitive, unlike the
@@ -492,11 +492,9 @@ namespace DrivingModes
                                 // digits, so the two agree.
                                 if (SpecialVehicles[i] == player.CurrentVehicle.Model.Hash.ToString())
                                 {
-                                    SpecialVehicles.RemoveAt(i);
+                                    SpecialVehicles.RemoveAll(special => special == player.CurrentVehicle.Model.Hash.ToString());
                                     // This call builds a new list and assigns it to
-                                    // SpecialVehicles. The loop keeps indexing the new list with
-                                    // the old countdown index, so it only stays in range while the
-                                    // new list is no shorter than the remaining indices.
+                                    // SpecialVehicles, which is why the loop ends below.
                                     SpecialVehicles = SpecialVehicles.Distinct(StringComparer.InvariantCultureIgnoreCase).ToList();
                                     File.WriteAllLines(@"scripts\DrivingModes\VehicleLists\SpecialVehicles.cfg", SpecialVehicles, Encoding.UTF8);
 
@@ -513,12 +511,13 @@ namespace DrivingModes
                                     DefaultfSteeringLock = 0;
 
                                     GTA.UI.ShowSubtitle("Vehicle Removed!");
+                                    break;
                                 }
                                 else
                                 {
-                                    // This subtitle is shown for every list entry that does not
-                                    // match, so a long list overwrites it many times in a single
-                                    // selection.
+                                    // This subtitle is shown for every list entry walked before
+                                    // the match, so a long list overwrites it many times in a
+                                    // single selection.
                                     GTA.UI.ShowSubtitle("Removing vehicle if it exists in the list...");
                                 }
                             }

@@ -70,6 +70,7 @@ namespace GTA
         internal static readonly HashSet<Control> HeldControls = new HashSet<Control>();
         internal static readonly HashSet<Control> LastFrameControls = new HashSet<Control>();
         internal static readonly Dictionary<Control, float> Look = new Dictionary<Control, float>();
+        internal static readonly HashSet<Control> DisabledControls = new HashSet<Control>();
 
         public static Player Player { get; internal set; } = new Player();
         public static GameVersion Version => GameVersion.Latest;
@@ -78,13 +79,17 @@ namespace GTA
 
         public static bool IsKeyPressed(Keys key) => HeldKeys.Contains(key);
 
-        public static bool IsControlPressed(int index, Control control) => HeldControls.Contains(control);
+        // As in the game, a control disabled this frame reads as not pressed; only IsDisabledControlJustPressed sees it.
+        public static bool IsControlPressed(int index, Control control) => !DisabledControls.Contains(control) && HeldControls.Contains(control);
 
-        public static bool IsControlJustPressed(int index, Control control) => HeldControls.Contains(control) && !LastFrameControls.Contains(control);
+        public static bool IsControlJustPressed(int index, Control control) => !DisabledControls.Contains(control) && IsDisabledControlJustPressed(index, control);
 
-        // Only keeps the game's own action off the control; the script still reads it.
+        public static bool IsDisabledControlJustPressed(int index, Control control) => HeldControls.Contains(control) && !LastFrameControls.Contains(control);
+
+        // Keeps the game's own action and the ordinary queries off the control until the frame ends.
         public static void DisableControlThisFrame(int index, Control control)
         {
+            DisabledControls.Add(control);
         }
 
         public static float GetControlNormal(int index, Control control)

@@ -48,6 +48,7 @@ inputs: keys (F10, D0, D9, Up, Down, Left, Right, Return, Back, Escape, ShiftKey
             Game.HeldKeys.Clear();
             Game.HeldControls.Clear();
             Game.LastFrameControls.Clear();
+            Game.DisabledControls.Clear();
             Game.Look.Clear();
             Game.CurrentInputMode = InputMode.MouseAndKeyboard;
             Game.Player = new Player();
@@ -189,6 +190,7 @@ inputs: keys (F10, D0, D9, Up, Down, Left, Right, Return, Back, Escape, ShiftKey
                     }
                 });
                 Function.Drawn = Function.Drawing;
+                Game.DisabledControls.Clear();
                 Game.LastFrameControls.Clear();
                 Game.LastFrameControls.UnionWith(Game.HeldControls);
             }

@@ -29,6 +29,13 @@ namespace DrivingModes.Tests
         }
 
         [Fact]
+        public void OnAGamepadTheModifierWithTheCameraButtonSwitchesTheCamera()
+        {
+            Play("input gamepad", "hold VehicleSelectNextWeapon", "press VehicleHorn", "release");
+            Assert.Contains("scripted camera position (-0.400, -0.170, 1.120)", Camera());
+        }
+
+        [Fact]
         public void LookInputTurnsTheFirstPersonViewAndItComesBackToCentre()
         {
             Play("press D9", "look 0.5 -0.5", "run 2", "look 0 0");

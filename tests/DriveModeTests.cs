@@ -54,6 +54,17 @@ namespace DrivingModes.Tests
         }
 
         [Fact]
+        public void OnAGamepadTheSwitchButtonChangesModeOnlyWhileTheModifierIsHeld()
+        {
+            AddVehicle(4242);
+            Play("input gamepad", "press PhoneDown");
+            Assert.Equal("Default", SelectedMode());
+
+            Play("hold VehicleSelectNextWeapon", "press PhoneDown", "release");
+            Assert.Equal("Sport", SelectedMode());
+        }
+
+        [Fact]
         public void AHeldModeKeySwitchesAgainOnlyAfterTheInputWait()
         {
             AddVehicle(4242);
