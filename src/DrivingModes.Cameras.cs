@@ -263,7 +263,7 @@ namespace DrivingModes
 				if (isPressingLeft()
 					|| isPressingRight())
 				{
-					// Each edit call is given its own menu item, so presumably only the
+					// Each edit call is given its own menu item, so only the
 					// highlighted one changes value; the true flag marks the font type as a whole
 					// number before the cast to int.
 					BgXpos = EditHUDItem(ItemBgXpos, BgXpos, false);

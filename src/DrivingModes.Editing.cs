@@ -47,7 +47,7 @@ namespace DrivingModes
 
             // Every edit item is passed to IfItemSelected, so choosing one of them marks it
             // Selected. The per-frame edit helpers act only on the selected item.
-            CamEditor.OnItemSelect += new ItemSelectEvent((sender, item, index) =>
+            CamEditor.OnItemSelect += (sender, item, index) =>
             {
                 // item selected from menu
                 IfItemSelected(item, ItemCamXpos);
@@ -108,7 +108,7 @@ namespace DrivingModes
                         UI.Notify("You are not in a vehicle!");
                     }
                 }
-            });
+            };
         }
         private void getMemOffsets()
         {
@@ -137,24 +137,23 @@ namespace DrivingModes
             unsafe
             {
                 // The handling data is reached in two hops. First a 64-bit pointer is read at the
-                // vehicle's base address plus handlingOffset. Then the float sits exactomOffset
+                // vehicle's base address plus handlingOffset. Then the float sits exactOffset
                 // bytes past that pointer. veh must be a live vehicle, and getMemOffsets must have
                 // run first, or handlingOffset still holds its initial value.
-                long test = *(long*)(veh.MemoryAddress + handlingOffset);
-                float* thing = (float*)(test + exactOffset);
-                return *thing;
+                long handlingData = *(long*)(veh.MemoryAddress + handlingOffset);
+                return *(float*)(handlingData + exactOffset);
             }
         }
         private void setHandlingValue(int exactOffset, float currentValue)
         {
             // If no process named "GTA5" is found, the method returns without writing and without
             // any notice. With several matches, only the first is used.
-            Process[] process = Process.GetProcessesByName("GTA5");
-            if (process.Length != 0)
+            Process[] processes = Process.GetProcessesByName("GTA5");
+            if (processes.Length != 0)
             {
                 // The Memory wrapper is disposed as soon as this single float has been written.
                 // Each call opens it anew.
-                using (Memory memory = new Memory(process[0]))
+                using (Memory memory = new Memory(processes[0]))
                 {
                     
                     unsafe
@@ -162,10 +161,9 @@ namespace DrivingModes
                         
                         // The pointer is read directly in this process, as getHandlingValue does.
                         // Only the final write goes through the Memory wrapper.
-                        long test = *(long*)(veh.MemoryAddress + handlingOffset);
+                        long handlingData = *(long*)(veh.MemoryAddress + handlingOffset);
                         
-                        IntPtr someAddress = (IntPtr)(test + exactOffset);
-                        memory.WriteFloat(someAddress, currentValue);
+                        memory.WriteFloat((IntPtr)(handlingData + exactOffset), currentValue);
                     }
                 }
             }
@@ -487,8 +485,7 @@ namespace DrivingModes
             // file, named by the model hash in decimal.
             if (File.Exists("scripts\\DrivingModes\\VehicleLists\\" + modelHash + ".ini"))
             {
-                ScriptSettings settings;
-                settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + modelHash + ".ini");
+                ScriptSettings settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + modelHash + ".ini");
                 CamXpos = settings.GetValue<float>("First-Person Camera", "X Position", 0f);
                 CamYpos = settings.GetValue<float>("First-Person Camera", "Y Position", 0.03f);
                 CamZpos = settings.GetValue<float>("First-Person Camera", "Z Position", 0.07f);
@@ -525,8 +522,7 @@ namespace DrivingModes
             // picked up.
             if (File.Exists("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini"))
             {
-                ScriptSettings settings;
-                settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini");
+                ScriptSettings settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini");
                 settings.SetValue("First-Person Camera", "X Position", 0.000f);
                 settings.SetValue("First-Person Camera", "Y Position", 0.030f);
                 settings.SetValue("First-Person Camera", "Z Position", 0.070f);
@@ -572,8 +568,7 @@ namespace DrivingModes
             // stay in memory alone.
             if (File.Exists("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini"))
             {
-                ScriptSettings settings;
-                settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini");
+                ScriptSettings settings = ScriptSettings.Load("scripts\\DrivingModes\\VehicleLists\\" + ModelHash + ".ini");
                 settings.SetValue("First-Person Camera", "X Position", CamXpos);
                 settings.SetValue("First-Person Camera", "Y Position", CamYpos);
                 settings.SetValue("First-Person Camera", "Z Position", CamZpos);
@@ -609,8 +604,7 @@ namespace DrivingModes
         private void SaveHudSettings()
         {
 
-            ScriptSettings settings;
-            settings = ScriptSettings.Load("scripts\\DrivingModes\\HUD.ini");
+            ScriptSettings settings = ScriptSettings.Load("scripts\\DrivingModes\\HUD.ini");
             settings.SetValue("HUD", "Background X Position", BgXpos);
             settings.SetValue("HUD", "Background Y Position", BgYpos);
             settings.SetValue("HUD", "Background Width", BgWidth);
@@ -643,8 +637,7 @@ namespace DrivingModes
         /// </summary>
         private void SetHudDefaults()
         {
-            ScriptSettings settings;
-            settings = ScriptSettings.Load("scripts\\DrivingModes\\HUD.ini");
+            ScriptSettings settings = ScriptSettings.Load("scripts\\DrivingModes\\HUD.ini");
             settings.SetValue("HUD", "Background X Position", 0.1897008f);
             settings.SetValue("HUD", "Background Y Position", 0.8413774f);
             settings.SetValue("HUD", "Background Width", 0.03729971f);

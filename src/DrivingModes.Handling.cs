@@ -12,11 +12,11 @@ namespace DrivingModes {
         private void ManageVehicleValues() {
             // Nothing is displayed or edited unless the vehicle edit menu is open.
             if (EditVehValues.Visible) {
-                var vehName = player.CurrentVehicle.Model.Hash.ToString();
+                var modelHash = player.CurrentVehicle.Model.Hash.ToString();
                 // The list file is named after the model hash written as a decimal integer, which
                 // can carry a minus sign. Without that file, nothing is shown or editable and only
                 // the hint appears.
-                if (!File.Exists("scripts\\DrivingModes\\VehicleLists\\" + vehName + ".ini")) {
+                if (!File.Exists("scripts\\DrivingModes\\VehicleLists\\" + modelHash + ".ini")) {
                     UI.ShowSubtitle("Please add vehicle to list or set default values in the main menu.");
                 } else {
                     // modeCounter runs from -2 to 2: economy, comfort, default, sport, sport plus.

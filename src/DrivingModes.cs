@@ -498,11 +498,11 @@ namespace DrivingModes
                                     SpecialVehicles = SpecialVehicles.Distinct(StringComparer.InvariantCultureIgnoreCase).ToList();
                                     File.WriteAllLines(@"scripts\DrivingModes\VehicleLists\SpecialVehicles.cfg", SpecialVehicles, Encoding.UTF8);
 
-                                    var currveh = player.CurrentVehicle.Model.Hash.ToString();
+                                    var currVeh = player.CurrentVehicle.Model.Hash.ToString();
                                     //Delete file if it exists
-                                    if (File.Exists(@"scripts\DrivingModes\VehicleLists\" + currveh + ".ini"))
+                                    if (File.Exists(@"scripts\DrivingModes\VehicleLists\" + currVeh + ".ini"))
                                     {
-                                        File.Delete(@"scripts\DrivingModes\VehicleLists\" + currveh + ".ini");
+                                        File.Delete(@"scripts\DrivingModes\VehicleLists\" + currVeh + ".ini");
                                     }
 
                                     // Only the Default steering lock is cleared in memory here;
